@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace BlasterMaster
+namespace TextEditor
 {
     static class Program
     {
@@ -9,11 +9,11 @@ namespace BlasterMaster
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new Form1(args));
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace BlasterMaster.Properties {
+namespace TextEditor.Properties {
     
     
     /// <summary>
@@ -26,7 +26,7 @@ namespace BlasterMaster.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BlasterMaster.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("TextEditor.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -103,6 +103,16 @@ namespace BlasterMaster.Properties {
         internal static System.Drawing.Bitmap backgroundTop5 {
             get {
                 object obj = ResourceManager.GetObject("backgroundTop5", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap CheckIcon {
+            get {
+                object obj = ResourceManager.GetObject("CheckIcon", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

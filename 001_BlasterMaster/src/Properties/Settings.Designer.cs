@@ -1,4 +1,4 @@
-namespace BlasterMaster.Properties {
+namespace TextEditor.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
