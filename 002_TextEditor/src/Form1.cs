@@ -967,6 +967,7 @@ namespace TextEditor
             this.tabControl.Location = new System.Drawing.Point(0, 74);
             this.tabControl.Name = "tabControl";
             this.tabControl.SelectedIndex = 0;
+            this.tabControl.TabStop = false;
             this.tabControl.Size = new System.Drawing.Size(642, 320);
             this.tabControl.TabIndex = 2;
             this.tabControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tabControl_MouseDown);
@@ -1615,7 +1616,7 @@ namespace TextEditor
         private void menuCloseAllTab_Click(object sender, EventArgs e) {
             if (tabControl.SelectedTab != null)
             {
-                foreach (TabPage tp in tabControl.TabPages)
+                foreach (TabPage tp in new System.Collections.ArrayList(tabControl.TabPages))
                 {
                     if (tp.Text.EndsWith("*"))
                     {
@@ -1797,7 +1798,7 @@ namespace TextEditor
         /// as Close All.
         /// </summary>
         private void contextCloseAllBut_Click(object sender, EventArgs e) {
-            foreach (TabPage tp in tabControl.TabPages)
+            foreach (TabPage tp in new System.Collections.ArrayList(tabControl.TabPages))
             {
                 if (tp != hotTab)
                 {
