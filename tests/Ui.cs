@@ -33,6 +33,17 @@ namespace TextEditor.Tests
         }
 
         /// <summary>
+        /// Opens a menu's drop-down, which refreshes its items, and closes it again.
+        /// </summary>
+        public static void OpenMenu(Form1 form, string menu)
+        {
+            ToolStripMenuItem item = Field<ToolStripMenuItem>(form, menu);
+            item.ShowDropDown();
+            Application.DoEvents();
+            item.HideDropDown();
+        }
+
+        /// <summary>
         /// Raises a protected On... event method of a control, as the control itself would.
         /// </summary>
         public static void Raise(object control, string method, EventArgs e)

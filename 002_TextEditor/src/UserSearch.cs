@@ -121,6 +121,8 @@ namespace TextEditor
             }
             if (found >= 0)
             {
+                // Find selects the match on Windows but not under Mono, so it is selected here.
+                rtb.Select(found, text.Length);
                 rtb.ScrollToCaret();
             }
             return found;
