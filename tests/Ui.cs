@@ -74,7 +74,8 @@ namespace TextEditor.Tests
 
     /// <summary>
     /// Answers each message box that opens while it lives with the given button, and keeps the
-    /// texts of the boxes it answered. A file dialog is answered with the given file name text.
+    /// texts of the boxes it answered. A file dialog is answered with the given file name text,
+    /// any other dialog with its accept button, and a print preview is closed.
     /// </summary>
     internal sealed class BoxAnswerer : IDisposable
     {
@@ -98,7 +99,17 @@ namespace TextEditor.Tests
                         box.DialogResult = answer;
                         return;
                     }
-                    if (box.GetType().Name == "DialogForm" && fileName != null)
+                    if (box is PrintPreviewDialog)
+                    {
+                        box.Close();
+                        return;
+                    }
+                    if (box.GetType().Name == "DialogForm" && fileName == null)
+                    {
+                        box.AcceptButton.PerformClick();
+                        return;
+                    }
+                    if (box.GetType().Name == "DialogForm")
                     {
                         object dialog = box.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                         FieldInfo combo = typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -2001,7 +2001,11 @@ namespace TextEditor
 
         private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Under Mono the preview keeps its own controller on the document, so Print would
+            // print into the preview; the document's controller is given back afterwards.
+            PrintController printController = printDocument.PrintController;
             printPreviewDialog.ShowDialog();
+            printDocument.PrintController = printController;
         }
 
         private void menuPrint_Click(object sender, EventArgs e)
