@@ -10,11 +10,6 @@ namespace TextEditor.Tests
     /// </summary>
     public class EditJobsTests
     {
-        private static bool Enabled(Form1 form, string item)
-        {
-            return Ui.Field<ToolStripItem>(form, item).Enabled;
-        }
-
         [Fact]
         public void EditCommandsActOnTheSelectionAndAreEnabledOnlyWhenTheyCan()
         {
@@ -23,20 +18,20 @@ namespace TextEditor.Tests
                 RichTextBoxPrintCtrl rtb = Ui.Editor(form);
                 rtb.AppendText("hello world");
                 Ui.OpenMenu(form, "menuEdit");
-                Assert.False(Enabled(form, "menuCut"));
-                Assert.False(Enabled(form, "menuCopy"));
-                Assert.False(Enabled(form, "menuDelete"));
-                Assert.True(Enabled(form, "menuSelectAll"));
+                Assert.False(Ui.Enabled(form, "menuCut"));
+                Assert.False(Ui.Enabled(form, "menuCopy"));
+                Assert.False(Ui.Enabled(form, "menuDelete"));
+                Assert.True(Ui.Enabled(form, "menuSelectAll"));
 
                 rtb.Select(6, 5);
                 Ui.OpenMenu(form, "menuEdit");
-                Assert.True(Enabled(form, "menuCut"));
-                Assert.True(Enabled(form, "contextCopy"));
+                Assert.True(Ui.Enabled(form, "menuCut"));
+                Assert.True(Ui.Enabled(form, "contextCopy"));
                 Ui.Click(form, "menuDelete");
                 Assert.Equal("hello ", rtb.Text);
                 Ui.OpenMenu(form, "menuEdit");
-                Assert.True(Enabled(form, "menuUndo"));
-                Assert.False(Enabled(form, "menuRedo"));
+                Assert.True(Ui.Enabled(form, "menuUndo"));
+                Assert.False(Ui.Enabled(form, "menuRedo"));
                 Assert.Equal("Undo (" + rtb.UndoActionName + ")", Ui.Field<ToolStripItem>(form, "menuUndo").Text);
                 Ui.Click(form, "butUndo");
                 Assert.Equal("hello world", rtb.Text);

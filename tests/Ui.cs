@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using TextEditor;
 
 namespace TextEditor.Tests
 {
@@ -30,6 +29,11 @@ namespace TextEditor.Tests
         {
             Field<ToolStripItem>(form, item).PerformClick();
             Application.DoEvents();
+        }
+
+        public static bool Enabled(Form1 form, string item)
+        {
+            return Field<ToolStripItem>(form, item).Enabled;
         }
 
         /// <summary>

@@ -9,11 +9,6 @@ namespace TextEditor.Tests
     /// </summary>
     public class ViewJobsTests
     {
-        private static bool Enabled(Form1 form, string item)
-        {
-            return Ui.Field<ToolStripItem>(form, item).Enabled;
-        }
-
         [Fact]
         public void ZoomDoublesAndHalvesWithinItsBounds()
         {
@@ -27,8 +22,8 @@ namespace TextEditor.Tests
                 }
                 Assert.Equal(32f, rtb.ZoomFactor);
                 Ui.OpenMenu(form, "menuView");
-                Assert.False(Enabled(form, "menuZoomPlus"));
-                Assert.True(Enabled(form, "menuZoomMinus"));
+                Assert.False(Ui.Enabled(form, "menuZoomPlus"));
+                Assert.True(Ui.Enabled(form, "menuZoomMinus"));
 
                 Ui.Click(form, "menuNoZoom");
                 Assert.Equal(1f, rtb.ZoomFactor);
@@ -39,8 +34,8 @@ namespace TextEditor.Tests
                 }
                 Assert.Equal(1f / 32, rtb.ZoomFactor);
                 Ui.OpenMenu(form, "menuView");
-                Assert.False(Enabled(form, "menuZoomMinus"));
-                Assert.True(Enabled(form, "menuZoomPlus"));
+                Assert.False(Ui.Enabled(form, "menuZoomMinus"));
+                Assert.True(Ui.Enabled(form, "menuZoomPlus"));
             }
         }
 
