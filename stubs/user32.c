@@ -1,7 +1,7 @@
 /*
  * Stand-in for the few user32.dll functions that Form1 calls, for running the program under
- * Mono where there is no Windows. It is built by TextEditor.csproj into libuser32.so, which Mono
- * finds for both "user32.dll" and "User32.dll".
+ * Mono where there is no Windows. It is built by TextEditor.csproj into libuser32.so, to which
+ * App.config maps both "user32.dll" and "User32.dll".
  *
  * - SetClipboardViewer joins no chain: there is no next viewer, so it returns 0.
  * - ChangeClipboardChain has no chain to leave and returns true.
@@ -10,7 +10,6 @@
  *   TabControl.TabCount and GetTabRect(i). Any other message returns 0.
  */
 #include <stddef.h>
-#include <stdint.h>
 
 typedef struct _MonoImage MonoImage;
 typedef struct _MonoClass MonoClass;
