@@ -20,18 +20,24 @@ namespace TextEditor.Tests
         public void StartOpensEachArgumentInItsOwnTab()
         {
             string rtf = Ui.TempFile("a.rtf", BoldRtf);
-            string txt = Ui.TempFile("b.txt", @"{\b not rtf}");
-            using (Form1 form = Ui.Start(rtf, txt))
+            string second = Ui.TempFile("b.rtf", BoldRtf);
+            string txt = Ui.TempFile("c.txt", @"{\b not rtf}");
+            using (Form1 form = Ui.Start(rtf, second, txt))
             {
                 TabControl tabs = Ui.Tabs(form);
-                Assert.Equal(2, tabs.TabCount);
+                Assert.Equal(3, tabs.TabCount);
                 Assert.Equal(TitleOf(rtf), tabs.TabPages[0].Text);
-                Assert.Equal(TitleOf(txt), tabs.TabPages[1].Text);
-                RichTextBoxPrintCtrl first = (RichTextBoxPrintCtrl)tabs.TabPages[0].Controls[0];
-                Assert.Equal("Heavy plain", first.Text.TrimEnd('\n'));
-                first.Select(0, 5);
-                Assert.True(first.SelectionFont.Bold);
+                Assert.Equal(TitleOf(txt), tabs.TabPages[2].Text);
                 Assert.Equal(@"{\b not rtf}", Ui.Editor(form).Text);
+                // Each .rtf keeps its bold once its tab is shown, as the user sees it.
+                for (int i = 0; i < 2; i++)
+                {
+                    tabs.SelectedIndex = i;
+                    Application.DoEvents();
+                    Assert.Equal("Heavy plain", Ui.Editor(form).Text.TrimEnd('\n'));
+                    Ui.Editor(form).Select(0, 5);
+                    Assert.True(Ui.Editor(form).SelectionFont.Bold);
+                }
             }
         }
 

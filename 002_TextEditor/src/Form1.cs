@@ -1285,6 +1285,9 @@ namespace TextEditor
             tp.Controls.Add(us);
             tp.Controls.Add(ur);
             tabControl.TabPages.Add(tp);
+            // Under Mono a RichTextBox drops the formatting of RTF loaded before its window handle
+            // exists. Reading rtb.Handle creates it now, before anything is loaded into the editor.
+            IntPtr rtbHandle = rtb.Handle;
             // Selecting the new tab fires SelectedIndexChanged, which refreshes the buttons for
             // the new editor.
             tabControl.SelectedIndex = tabControl.TabCount - 1;
