@@ -52,25 +52,39 @@ namespace TextEditor.Tests
             }
         }
 
-        [Fact]
-        public void PrintMenuSendsThePagesToThePrinter()
+        /// <summary>
+        /// Waits up to the given seconds for the number of printed PDFs to differ from count, and
+        /// returns that number.
+        /// </summary>
+        private static int PdfCount(string pdfs, int count, int seconds)
         {
-            string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            int before = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
-            using (Form1 form = Ui.Start())
-            using (new BoxAnswerer(DialogResult.OK))
-            {
-                Ui.Editor(form).AppendText("printed text");
-                Ui.Click(form, "menuPageSetup");
-                Ui.Click(form, "menuPrintPreview");
-                Ui.Click(form, "butPrint");
-            }
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while ((!Directory.Exists(pdfs) || Directory.GetFiles(pdfs).Length == before) && DateTime.Now < until)
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while ((!Directory.Exists(pdfs) || Directory.GetFiles(pdfs).Length == count) && DateTime.Now < until)
             {
                 Thread.Sleep(200);
             }
-            Assert.Equal(before + 1, Directory.GetFiles(pdfs).Length);
+            return Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
+        }
+
+        [Fact]
+        public void PrintSendsThePagesToThePrinterAndPreviewNever()
+        {
+            string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            int before = PdfCount(pdfs, -1, 0);
+            using (Form1 form = Ui.Start())
+            using (BoxAnswerer boxes = new BoxAnswerer(DialogResult.OK) { PreviewMilliseconds = 1500 })
+            {
+                Ui.Editor(form).AppendText("printed text");
+                Ui.Click(form, "menuPrintPreview");
+                Ui.Click(form, "butPrint");
+                Assert.Equal(before + 1, PdfCount(pdfs, before, 30));
+
+                // A preview after Print paints the pages and sends none of them to the printer.
+                Ui.Click(form, "menuPageSetup");
+                Ui.Click(form, "menuPrintPreview");
+                Assert.Equal(before + 1, PdfCount(pdfs, before + 1, 5));
+                Assert.Empty(boxes.Texts);
+            }
         }
     }
 }

@@ -79,12 +79,16 @@ namespace TextEditor.Tests
     /// <summary>
     /// Answers each message box that opens while it lives with the given button, and keeps the
     /// texts of the boxes it answered. A file dialog is answered with the given file name text,
-    /// any other dialog with its accept button, and a print preview is closed.
+    /// any other dialog with its accept button, and a print preview is closed after
+    /// PreviewMilliseconds.
     /// </summary>
     internal sealed class BoxAnswerer : IDisposable
     {
         private readonly Timer timer = new Timer();
         public readonly List<string> Texts = new List<string>();
+        /// <summary>How long a print preview stays open, so that it paints, before it is closed.</summary>
+        public int PreviewMilliseconds;
+        private DateTime previewShown = DateTime.MaxValue;
 
         public BoxAnswerer(DialogResult answer, string fileName = null)
         {
@@ -103,8 +107,13 @@ namespace TextEditor.Tests
                         box.DialogResult = answer;
                         return;
                     }
-                    if (box is PrintPreviewDialog)
+                    if (box is PrintPreviewDialog && previewShown == DateTime.MaxValue)
                     {
+                        previewShown = DateTime.Now;
+                    }
+                    if (box is PrintPreviewDialog && DateTime.Now >= previewShown.AddMilliseconds(PreviewMilliseconds))
+                    {
+                        previewShown = DateTime.MaxValue;
                         box.Close();
                         return;
                     }

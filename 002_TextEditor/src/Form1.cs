@@ -2013,10 +2013,14 @@ namespace TextEditor
 
         private void menuPrint_Click(object sender, EventArgs e)
         {
+            // Under Mono the print dialog leaves its own controller on the document, so a later
+            // preview would print to the printer; the document's controller is given back afterwards.
+            PrintController printController = printDocument.PrintController;
             if (printDialog.ShowDialog() == DialogResult.OK)
             {
                 printDocument.Print();
             }
+            printDocument.PrintController = printController;
         }
         
         /// <summary>
