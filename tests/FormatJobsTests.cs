@@ -90,8 +90,9 @@ namespace TextEditor.Tests
                 string other = installed.First(name => name != rtb.SelectionFont.FontFamily.Name);
                 rtb.AppendText("abcd");
                 rtb.Select(0, 2);
+                // Under Mono a click on the font box reaches the ComboBox that it hosts.
+                Ui.Raise(fonts.ComboBox, "OnClick", EventArgs.Empty);
                 fonts.SelectedItem = other;
-                Ui.Raise(fonts, "OnClick", EventArgs.Empty);
                 Ui.Raise(fonts, "OnDropDownClosed", EventArgs.Empty);
                 rtb.Select(0, 2);
                 Assert.Equal(other, rtb.SelectionFont.FontFamily.Name);

@@ -1085,6 +1085,9 @@ namespace TextEditor
             this.comboFonts.Leave += new System.EventHandler(this.comboFonts_Leave);
             this.comboFonts.DropDownClosed += new System.EventHandler(this.comboFonts_DropDownClosed);
             this.comboFonts.Click += new System.EventHandler(this.comboFonts_Click);
+            // Under Mono a click on the font box is raised on the ComboBox that it hosts, never
+            // on the ToolStripComboBox itself.
+            this.comboFonts.ComboBox.Click += new System.EventHandler(this.comboFonts_Click);
             // 
             // Form1
             // 
