@@ -48,17 +48,21 @@ namespace TextEditor.Tests
         [Fact]
         public void FontStyleTogglesEachSelectedCharacterOrTheCaretFont()
         {
-            using (Form1 form = Ui.Start())
+            using (Form1 form = Ui.Start(Ui.TempFile("style.txt", "ab\ncd")))
             {
                 RichTextBoxPrintCtrl rtb = Ui.Editor(form);
-                rtb.AppendText("abcd");
                 rtb.Select(0, 1);
                 Ui.Click(form, "menuBold");
-                rtb.Select(0, 2);
+                Assert.EndsWith("*", Ui.Tabs(form).SelectedTab.Text);
+                rtb.Select(0, 4);
                 Ui.Click(form, "butBold");
+                Assert.Equal("ab\nc", rtb.SelectedText);
+                Assert.Equal("ab\ncd", rtb.Text);
                 rtb.Select(0, 1);
                 Assert.False(rtb.SelectionFont.Bold);
                 rtb.Select(1, 1);
+                Assert.True(rtb.SelectionFont.Bold);
+                rtb.Select(3, 1);
                 Assert.True(rtb.SelectionFont.Bold);
 
                 rtb.Select(0, 0);
@@ -79,7 +83,7 @@ namespace TextEditor.Tests
         [Fact]
         public void FontBoxListsTheFamiliesAndAppliesTheChosenOne()
         {
-            using (Form1 form = Ui.Start())
+            using (Form1 form = Ui.Start(Ui.TempFile("font.txt", "ab\ncde")))
             {
                 RichTextBoxPrintCtrl rtb = Ui.Editor(form);
                 ToolStripComboBox fonts = Ui.Field<ToolStripComboBox>(form, "comboFonts");
@@ -88,16 +92,17 @@ namespace TextEditor.Tests
                 Assert.Equal(rtb.SelectionFont.FontFamily.Name, fonts.SelectedItem);
 
                 string other = installed.First(name => name != rtb.SelectionFont.FontFamily.Name);
-                rtb.AppendText("abcd");
-                rtb.Select(0, 2);
+                rtb.Select(0, 4);
                 // Under Mono a click on the font box reaches the ComboBox that it hosts.
                 Ui.Raise(fonts.ComboBox, "OnClick", EventArgs.Empty);
                 fonts.SelectedItem = other;
                 Ui.Raise(fonts, "OnDropDownClosed", EventArgs.Empty);
-                rtb.Select(0, 2);
+                Assert.Equal("ab\ncde", rtb.Text);
+                Assert.EndsWith("*", Ui.Tabs(form).SelectedTab.Text);
+                rtb.Select(0, 4);
                 Assert.Equal(other, rtb.SelectionFont.FontFamily.Name);
                 Assert.Equal(other, fonts.SelectedItem);
-                rtb.Select(2, 1);
+                rtb.Select(4, 1);
                 string before = rtb.SelectionFont.FontFamily.Name;
                 Assert.NotEqual(other, before);
 

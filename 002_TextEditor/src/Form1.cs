@@ -2519,46 +2519,45 @@ namespace TextEditor
             canFont = false;
         }
         /// <summary>
-        /// Applies the chosen family character by character in a hidden copy of the document, then
-        /// pastes the slice back. The size and style are taken from the visible selection's font,
-        /// so every character in the range gets that same size and style.
+        /// Applies the chosen family character by character. The size and style are taken from the
+        /// visible selection's font, so every character in the range gets that same size and style.
         /// </summary>
         private void SetFont(RichTextBoxPrintCtrl rtb)
         {
-            int nbAChanger = rtb.SelectionLength;
+            // Under Mono, SelectionLength counts each line break in the selection twice.
+            int nbAChanger = rtb.SelectedText.Length;
             int deb = rtb.SelectionStart;
-            RichTextBox subRtb = new RichTextBox();
-            subRtb.Rtf = rtb.Rtf;
+            // Under Mono, a slice of several lines pasted back through SelectedRtf comes back with
+            // its lines mixed up, so each character is set in the editor itself, with the font made
+            // before the selection moves. That edits no text, so the tab is marked unsaved here.
+            Font font = new Font(comboFonts.SelectedItem.ToString(), rtb.SelectionFont.Size, rtb.SelectionFont.Style);
             for (int i = 0; i < nbAChanger; i++)
             {
-                subRtb.SelectionStart = deb + i;
-                subRtb.SelectionLength = 1;
-                subRtb.SelectionFont = new Font(comboFonts.SelectedItem.ToString(), rtb.SelectionFont.Size, rtb.SelectionFont.Style);
+                rtb.SelectionStart = deb + i;
+                rtb.SelectionLength = 1;
+                rtb.SelectionFont = font;
             }
+            Textbox_TextChanged(rtb, EventArgs.Empty);
             canFont = false;
-            subRtb.Select(deb, nbAChanger);
-            rtb.SelectedRtf = subRtb.SelectedRtf;
             rtb.Focus();
             rtb.SelectionStart = deb;
             rtb.SelectionLength = nbAChanger;
         }
         /// <summary>
-        /// Toggles one style on the selection, one character at a time, in a hidden copy of the
-        /// document. Each character flips according to its own state, so in a mixed selection the
-        /// bold characters lose bold and the others gain it. The buttons end up showing the state
-        /// of the last character.
+        /// Toggles one style on the selection, one character at a time. Each character flips
+        /// according to its own state, so in a mixed selection the bold characters lose bold and
+        /// the others gain it. The buttons end up showing the state of the last character.
         /// </summary>
         private void SetStyle(RichTextBoxPrintCtrl rtb, string style)
         {
             try
             {
-                int nbAChanger = rtb.SelectionLength;
+                // Under Mono, SelectionLength counts each line break in the selection twice.
+                int nbAChanger = rtb.SelectedText.Length;
                 int deb = rtb.SelectionStart;
-                // The alignment is read before the selection is replaced and set again afterwards.
-                // Pasting the slice back through SelectedRtf can reset paragraph alignment.
-                HorizontalAlignment ha = rtb.SelectionAlignment;
-                RichTextBox subRtb = new RichTextBox();
-                subRtb.Rtf = rtb.Rtf;
+                // Under Mono, a slice of several lines pasted back through SelectedRtf comes back
+                // with its lines mixed up, so each character is toggled in the editor itself.
+                RichTextBox subRtb = rtb;
                 for (int i = 0; i < nbAChanger; i++)
                 {
                     subRtb.SelectionStart = deb + i;
@@ -2626,13 +2625,11 @@ namespace TextEditor
                     }
                     subRtb.SelectionFont = new Font(subRtb.SelectionFont, fs);
                 }
-                subRtb.Select(deb, nbAChanger);
-                // Putting the edited slice back as RTF replaces only the selected range. The
-                // reselect then keeps the same characters highlighted.
-                rtb.SelectedRtf = subRtb.SelectedRtf;
+                // A change of style edits no text, so the tab is marked unsaved here. The reselect
+                // then keeps the same characters highlighted.
+                Textbox_TextChanged(rtb, EventArgs.Empty);
                 rtb.SelectionStart = deb;
                 rtb.SelectionLength = nbAChanger;
-                rtb.SelectionAlignment = ha;
             }
             catch
             {
