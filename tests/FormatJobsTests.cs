@@ -112,5 +112,29 @@ namespace TextEditor.Tests
                 Assert.Equal(fonts.SelectedItem, rtb.SelectionFont.FontFamily.Name);
             }
         }
+
+        [Fact]
+        public void FontBoxAppliesTheFamilyToASelectionOfMixedStyles()
+        {
+            string rtf = @"{\rtf1\ansi{\fonttbl{\f0 DejaVu Sans;}}\f0 ab{\b cd}ef\par}";
+            using (Form1 form = Ui.Start(Ui.TempFile("mixed.rtf", rtf)))
+            {
+                RichTextBoxPrintCtrl rtb = Ui.Editor(form);
+                ToolStripComboBox fonts = Ui.Field<ToolStripComboBox>(form, "comboFonts");
+                string other = fonts.Items.Cast<string>().First(name => name != "DejaVu Sans");
+                string text = rtb.Text;
+                rtb.Select(0, 4);
+                Assert.Null(rtb.SelectionFont);
+                Ui.Raise(fonts.ComboBox, "OnClick", EventArgs.Empty);
+                fonts.SelectedItem = other;
+                Ui.Raise(fonts, "OnDropDownClosed", EventArgs.Empty);
+                Assert.Equal(text, rtb.Text);
+                for (int i = 0; i < 4; i++)
+                {
+                    rtb.Select(i, 1);
+                    Assert.Equal(other, rtb.SelectionFont.FontFamily.Name);
+                }
+            }
+        }
     }
 }

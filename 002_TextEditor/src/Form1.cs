@@ -2520,7 +2520,8 @@ namespace TextEditor
         }
         /// <summary>
         /// Applies the chosen family character by character. The size and style are taken from the
-        /// visible selection's font, so every character in the range gets that same size and style.
+        /// font of the selection's first character, so every character in the range gets that same
+        /// size and style.
         /// </summary>
         private void SetFont(RichTextBoxPrintCtrl rtb)
         {
@@ -2528,9 +2529,14 @@ namespace TextEditor
             int nbAChanger = rtb.SelectedText.Length;
             int deb = rtb.SelectionStart;
             // Under Mono, a slice of several lines pasted back through SelectedRtf comes back with
-            // its lines mixed up, so each character is set in the editor itself, with the font made
-            // before the selection moves. That edits no text, so the tab is marked unsaved here.
-            Font font = new Font(comboFonts.SelectedItem.ToString(), rtb.SelectionFont.Size, rtb.SelectionFont.Style);
+            // its lines mixed up, so each character is set in the editor itself. That edits no text,
+            // so the tab is marked unsaved here.
+            // Under Mono, SelectionFont is null when the selected runs differ in any way, style
+            // included, so the size and style come from the first character. The family is read
+            // first, as selecting a character moves the box to that character's family.
+            string family = comboFonts.SelectedItem.ToString();
+            rtb.Select(deb, 1);
+            Font font = new Font(family, rtb.SelectionFont.Size, rtb.SelectionFont.Style);
             for (int i = 0; i < nbAChanger; i++)
             {
                 rtb.SelectionStart = deb + i;
