@@ -51,6 +51,10 @@ namespace TextEditor.Tests
                 rtb.Select(0, 0);
                 Ui.Click(form, "butPaste");
                 Assert.StartsWith("hello", rtb.Text);
+                rtb.AppendText("\n");
+                rtb.Select(rtb.TextLength, 0);
+                Ui.Click(form, "contextSelectAll");
+                Assert.Equal(rtb.Text, rtb.SelectedText);
             }
         }
 

@@ -1588,6 +1588,9 @@ namespace TextEditor
         {
             if (tabControl.TabPages.Count != 0)
             {
+                // Under Mono, SelectAll selects nothing when the text ends in a line break and the
+                // caret is at its end, as after opening an .rtf file; from the start it selects it all.
+                GetRichTextBox().Select(0, 0);
                 GetRichTextBox().SelectAll();
             }
         }
