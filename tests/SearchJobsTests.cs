@@ -41,6 +41,25 @@ namespace TextEditor.Tests
         }
 
         [Fact]
+        public void ClickingTheEmptyLastLineAfterAMatchMovesTheCaretThere()
+        {
+            using (Form1 form = Ui.Start())
+            {
+                RichTextBoxPrintCtrl rtb = Ui.Editor(form);
+                rtb.AppendText("one\n\ntwo\n");
+                Ui.Click(form, "menuFind");
+                FindNext(form, "two");
+                Assert.Equal(5, rtb.SelectionStart);
+
+                MouseEventArgs below = new MouseEventArgs(MouseButtons.Left, 1, 5, rtb.Height - 5, 0);
+                Ui.Raise(rtb, "OnMouseDown", below);
+                Ui.Raise(rtb, "OnMouseUp", below);
+                Assert.Equal(rtb.TextLength, rtb.SelectionStart);
+                Assert.Equal(0, rtb.SelectionLength);
+            }
+        }
+
+        [Fact]
         public void SearchWrapsRestartsAfterAnEditAndLeavesTheTextAlone()
         {
             using (Form1 form = Ui.Start())

@@ -1332,6 +1332,11 @@ namespace TextEditor
         }
 
         private void Textbox_SelectionChanged(object sender, EventArgs e) {
+            // Mono's SelectionFont reads the length last set by code, which a caret moved by the user
+            // keeps; on the empty last line it then throws. Setting the length again clears it.
+            if (GetRichTextBox().SelectionLength == 0) {
+                GetRichTextBox().SelectionLength = 0;
+            }
             CheckEditButtons();
             CheckFontStyle();
             CheckFont();
