@@ -136,5 +136,28 @@ namespace TextEditor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void StyleAndFontBoxFormatEveryLetterOfASelectionHoldingAnEmptyLine()
+        {
+            using (Form1 form = Ui.Start(Ui.TempFile("gap.txt", "one\n\ntwo\n")))
+            {
+                RichTextBoxPrintCtrl rtb = Ui.Editor(form);
+                ToolStripComboBox fonts = Ui.Field<ToolStripComboBox>(form, "comboFonts");
+                string other = fonts.Items.Cast<string>().First(name => name != rtb.SelectionFont.FontFamily.Name);
+                Ui.Click(form, "menuSelectAll");
+                Ui.Click(form, "menuBold");
+                Ui.Raise(fonts.ComboBox, "OnClick", EventArgs.Empty);
+                fonts.SelectedItem = other;
+                Ui.Raise(fonts, "OnDropDownClosed", EventArgs.Empty);
+                Assert.Equal("one\n\ntwo\n", rtb.Text);
+                foreach (int i in new[] { 0, 1, 2, 5, 6, 7 })
+                {
+                    rtb.Select(i, 1);
+                    Assert.True(rtb.SelectionFont.Bold);
+                    Assert.Equal(other, rtb.SelectionFont.FontFamily.Name);
+                }
+            }
+        }
     }
 }

@@ -2547,6 +2547,9 @@ namespace TextEditor
             Font font = new Font(family, rtb.SelectionFont.Size, rtb.SelectionFont.Style);
             for (int i = 0; i < nbAChanger; i++)
             {
+                // Under Mono, setting SelectionFont on the line break of an empty line throws, and a
+                // line break shows no font, so it is skipped.
+                if (rtb.Text[deb + i] == '\n') continue;
                 rtb.SelectionStart = deb + i;
                 rtb.SelectionLength = 1;
                 rtb.SelectionFont = font;
@@ -2574,6 +2577,9 @@ namespace TextEditor
                 RichTextBox subRtb = rtb;
                 for (int i = 0; i < nbAChanger; i++)
                 {
+                    // Under Mono, setting SelectionFont on the line break of an empty line throws,
+                    // and a line break shows no font, so it is skipped.
+                    if (rtb.Text[deb + i] == '\n') continue;
                     subRtb.SelectionStart = deb + i;
                     subRtb.SelectionLength = 1;
                     FontStyle fs = subRtb.SelectionFont.Style;
