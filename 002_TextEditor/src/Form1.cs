@@ -2534,7 +2534,8 @@ namespace TextEditor
         private void SetFont(RichTextBoxPrintCtrl rtb)
         {
             // Under Mono, SelectionLength counts each line break in the selection twice.
-            int nbAChanger = rtb.SelectedText.Length;
+            string selection = rtb.SelectedText;
+            int nbAChanger = selection.Length;
             int deb = rtb.SelectionStart;
             // Under Mono, a slice of several lines pasted back through SelectedRtf comes back with
             // its lines mixed up, so each character is set in the editor itself. That edits no text,
@@ -2549,7 +2550,7 @@ namespace TextEditor
             {
                 // Under Mono, setting SelectionFont on the line break of an empty line throws, and a
                 // line break shows no font, so it is skipped.
-                if (rtb.Text[deb + i] == '\n') continue;
+                if (selection[i] == '\n') continue;
                 rtb.SelectionStart = deb + i;
                 rtb.SelectionLength = 1;
                 rtb.SelectionFont = font;
@@ -2570,7 +2571,8 @@ namespace TextEditor
             try
             {
                 // Under Mono, SelectionLength counts each line break in the selection twice.
-                int nbAChanger = rtb.SelectedText.Length;
+                string selection = rtb.SelectedText;
+                int nbAChanger = selection.Length;
                 int deb = rtb.SelectionStart;
                 // Under Mono, a slice of several lines pasted back through SelectedRtf comes back
                 // with its lines mixed up, so each character is toggled in the editor itself.
@@ -2579,7 +2581,7 @@ namespace TextEditor
                 {
                     // Under Mono, setting SelectionFont on the line break of an empty line throws,
                     // and a line break shows no font, so it is skipped.
-                    if (rtb.Text[deb + i] == '\n') continue;
+                    if (selection[i] == '\n') continue;
                     subRtb.SelectionStart = deb + i;
                     subRtb.SelectionLength = 1;
                     FontStyle fs = subRtb.SelectionFont.Style;
