@@ -1476,7 +1476,9 @@ namespace TextEditor
         }
         private void tabControl1_MouseUp(object sender, MouseEventArgs e)
         {
-            tabControl.ContextMenu = null;
+            // The menu has opened by now, so it is detached again and a right-click beside the
+            // tabs opens none.
+            tabControl.ContextMenuStrip = null;
         }
         /// <summary>
         /// With no tab selected this returns a new, unattached editor instead of null. Callers can
@@ -1676,6 +1678,9 @@ namespace TextEditor
                 }
             }
             can_work = false;
+            // The form always closes from here, so it leaves the clipboard viewer chain that it
+            // joined at start, linking the viewer before it to the next one.
+            ChangeClipboardChain(this.Handle, nextClipboardViewer);
         }
 
         public void CheckClipboard()
@@ -2099,12 +2104,13 @@ namespace TextEditor
         }
         private void OpenFileWithUrl(string url)
         {
+            StreamReader sr = null;
             try
             {
                 // The tab is created before the file is read, so a path that fails to open leaves
                 // an empty "New Document" tab behind.
                 NewTab();
-                StreamReader sr = new StreamReader(url);
+                sr = new StreamReader(url);
                 // Files ending in .rtf, in any case, are parsed as RTF. Everything else is loaded
                 // as plain text.
                 if (url.ToLower().EndsWith(".rtf"))
@@ -2132,6 +2138,14 @@ namespace TextEditor
             {
                 MessageBox.Show("An error has occured : " + ex.Message, "Valvivo NotePad", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            finally
+            {
+                // The reader is also closed when the text fails to load, as invalid RTF does.
+                if (sr != null)
+                {
+                    sr.Close();
+                }
+            }
         }
         private void OpenFile() {
 
@@ -2141,6 +2155,7 @@ namespace TextEditor
             ofd.Multiselect = true;
             if (ofd.ShowDialog() == DialogResult.OK)
             {
+                StreamReader sr = null;
                 try
                 {
                     //Ouverture de chaque fichier dans un nouvel onglet
@@ -2149,7 +2164,7 @@ namespace TextEditor
                         // All files share one try block. The first one that fails stops the rest,
                         // and its empty tab stays open.
                         NewTab();
-                        StreamReader sr = new StreamReader(s);
+                        sr = new StreamReader(s);
                         if (s.ToLower().EndsWith(".rtf"))
                         {
                             GetRichTextBox().Rtf = sr.ReadToEnd();
@@ -2167,6 +2182,14 @@ namespace TextEditor
                 catch (Exception ex)
                 {
                     MessageBox.Show("An error has occured : " + ex.Message, "Valvivo NotePad", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    // The reader of a file that fails to load is closed too.
+                    if (sr != null)
+                    {
+                        sr.Close();
+                    }
                 }
             }
         }
@@ -2249,13 +2272,13 @@ namespace TextEditor
                     sw = new StreamWriter(tp.ToolTipText);
                     sw.Write(rtb.Text);
                 }
-                // The marker is stripped as soon as the text is written. The writer is then
-                // closed, which flushes the file.
+                // The writer is closed first, which flushes the file, so the marker is stripped only
+                // once the file is written.
+                sw.Close();
                 if (tp.Text.EndsWith("*"))
                 {
                     tp.Text = tp.Text.Substring(0, tp.Text.Length - 1);
                 }
-                sw.Close();
             }
             catch (Exception ex)
             {
@@ -2507,12 +2530,13 @@ namespace TextEditor
         {
             // canFont is set only by a click on the combo and cleared on Leave and after SetFont.
             // With text selected, the font is applied only after such a click. With nothing
-            // selected, the font at the caret is set for the text typed next.
-            if (canFont && GetRichTextBox().SelectedText != "") {
+            // selected, the font at the caret is set for the text typed next. Nothing is set while
+            // the box shows no family, as CheckFont leaves it for a selection of mixed fonts.
+            if (canFont && GetRichTextBox().SelectedText != "" && comboFonts.SelectedItem != null) {
                 SetFont(GetRichTextBox());
             }
             else {
-                if (GetRichTextBox().SelectedText == "") {
+                if (GetRichTextBox().SelectedText == "" && comboFonts.SelectedItem != null) {
                     GetRichTextBox().SelectionFont = new Font(comboFonts.SelectedItem.ToString(), GetRichTextBox().SelectionFont.Size, GetRichTextBox().SelectionFont.Style);
                 }
             }
