@@ -1228,7 +1228,7 @@ namespace TextEditor
         public Form1(string[] args)
         {
             InitializeComponent();
-            //Ouvre tous les fichiers de l'application si elle a Ã©tÃ© ouverte en passant par un clic droit->ouvrir avec
+            //Ouvre tous les fichiers de l'application si elle a été ouverte en passant par un clic droit->ouvrir avec
             if (args.Length > 0)
             {
                 foreach (string s in args)
@@ -1987,7 +1987,7 @@ namespace TextEditor
                 CloseFullScreen();
             }
         }
-        #region alignementÂ²
+        #region alignement²
         private void menuCenterAlign_Click(object sender, EventArgs e)
         {
             GetRichTextBox().SelectionAlignment = HorizontalAlignment.Center;
@@ -2679,7 +2679,7 @@ namespace TextEditor
             }
             catch
             {
-                //DO NOTHINGÂ !!
+                //DO NOTHING !!
             }
         }
     }
