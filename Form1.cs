@@ -292,14 +292,14 @@ namespace TextEditor
             this.menuPageSetup.Name = "menuPageSetup";
             this.menuPageSetup.Size = new System.Drawing.Size(148, 22);
             this.menuPageSetup.Text = "Page Setup";
-            this.menuPageSetup.Click += new System.EventHandler(this.pageSetupToolStripMenuItem_Click);
+            this.menuPageSetup.Click += new System.EventHandler(this.menuPageSetup_Click);
             // 
             // menuPrintPreview
             // 
             this.menuPrintPreview.Name = "menuPrintPreview";
             this.menuPrintPreview.Size = new System.Drawing.Size(148, 22);
             this.menuPrintPreview.Text = "Print Preview";
-            this.menuPrintPreview.Click += new System.EventHandler(this.printPreviewToolStripMenuItem_Click);
+            this.menuPrintPreview.Click += new System.EventHandler(this.menuPrintPreview_Click);
             // 
             // menuPrint
             // 
@@ -319,7 +319,7 @@ namespace TextEditor
             this.menuExit.Name = "menuExit";
             this.menuExit.Size = new System.Drawing.Size(148, 22);
             this.menuExit.Text = "Exit";
-            this.menuExit.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            this.menuExit.Click += new System.EventHandler(this.menuExit_Click);
             // 
             // menuTabs
             // 
@@ -971,7 +971,7 @@ namespace TextEditor
             this.tabControl.Size = new System.Drawing.Size(642, 320);
             this.tabControl.TabIndex = 2;
             this.tabControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tabControl_MouseDown);
-            this.tabControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tabControl1_MouseUp);
+            this.tabControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tabControl_MouseUp);
             this.tabControl.SelectedIndexChanged += new System.EventHandler(this.tabControl_SelectedIndexChanged);
             // 
             // formatStrip
@@ -1474,7 +1474,7 @@ namespace TextEditor
                 }
             }
         }
-        private void tabControl1_MouseUp(object sender, MouseEventArgs e)
+        private void tabControl_MouseUp(object sender, MouseEventArgs e)
         {
             // The menu has opened by now, so it is detached again and a right-click beside the
             // tabs opens none.
@@ -1536,7 +1536,7 @@ namespace TextEditor
             NewTab();
         }
 
-        private void exitToolStripMenuItem_Click(object sender, EventArgs e) {
+        private void menuExit_Click(object sender, EventArgs e) {
             can_work = false;
             this.Close();
         }
@@ -2013,12 +2013,12 @@ namespace TextEditor
         }
         #endregion
 
-        private void pageSetupToolStripMenuItem_Click(object sender, EventArgs e)
+        private void menuPageSetup_Click(object sender, EventArgs e)
         {
             pageSetupDialog.ShowDialog();
         }
 
-        private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
+        private void menuPrintPreview_Click(object sender, EventArgs e)
         {
             // Under Mono the preview keeps its own controller on the document, so Print would
             // print into the preview; the document's controller is given back afterwards.
