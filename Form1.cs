@@ -1466,7 +1466,7 @@ namespace TextEditor
                     // The right-clicked tab may not be the selected one, so it is kept here. The
                     // tab context menu commands (Save, Close, Close All But This) act on hotTab
                     // rather than on SelectedTab.
-                    hotTab = (tabControl.TabPages[index] as TabPage);
+                    hotTab = tabControl.TabPages[index];
                     hotTab.ContextMenuStrip = contextMenuTabs;
                     // The menu is attached during mouse down so the right-click that follows opens
                     // it for this tab.
@@ -2080,7 +2080,7 @@ namespace TextEditor
                     else if (dr == DialogResult.No)
                     {
                         rtbp.Clear();
-                        tpp.Text = ("New Document");
+                        tpp.Text = "New Document";
                         tpp.ToolTipText = "";
                     }
 
@@ -2088,7 +2088,7 @@ namespace TextEditor
                 else
                 {
                     rtbp.Clear();
-                    tpp.Text = ("New Document");
+                    tpp.Text = "New Document";
                     tpp.ToolTipText = "";
                 }
             }
@@ -2132,7 +2132,7 @@ namespace TextEditor
                 tabControl.SelectedTab.Text = url.Substring(indexlast);
                 // The full path is kept in the tooltip. CheckSave and ContextSave treat an empty
                 // tooltip as "no file yet" and fall back to Save As.
-                tabControl.SelectedTab.ToolTipText = url.ToString();
+                tabControl.SelectedTab.ToolTipText = url;
             }
             catch (Exception ex)
             {
@@ -2176,7 +2176,7 @@ namespace TextEditor
                         sr.Close();
                         int indexlast = (s.LastIndexOf("\\") + 1);
                         tabControl.SelectedTab.Text = s.Substring(indexlast);
-                        tabControl.SelectedTab.ToolTipText = s.ToString();
+                        tabControl.SelectedTab.ToolTipText = s;
                     }
                 }
                 catch (Exception ex)
@@ -2219,7 +2219,7 @@ namespace TextEditor
                     sw.Close();
                     int indexlast = (sfd.FileName.LastIndexOf("\\") + 1);
                     tpp.Text = sfd.FileName.Substring(indexlast);
-                    tpp.ToolTipText = sfd.FileName.ToString();
+                    tpp.ToolTipText = sfd.FileName;
                     if (tpp.Text.EndsWith("*"))
                     {
                         tpp.Text = tpp.Text.Substring(0, tpp.Text.Length - 1);
@@ -2600,18 +2600,17 @@ namespace TextEditor
                 int deb = rtb.SelectionStart;
                 // Under Mono, a slice of several lines pasted back through SelectedRtf comes back
                 // with its lines mixed up, so each character is toggled in the editor itself.
-                RichTextBox subRtb = rtb;
                 for (int i = 0; i < nbAChanger; i++)
                 {
                     // Under Mono, setting SelectionFont on the line break of an empty line throws,
                     // and a line break shows no font, so it is skipped.
                     if (selection[i] == '\n') continue;
-                    subRtb.SelectionStart = deb + i;
-                    subRtb.SelectionLength = 1;
-                    FontStyle fs = subRtb.SelectionFont.Style;
+                    rtb.SelectionStart = deb + i;
+                    rtb.SelectionLength = 1;
+                    FontStyle fs = rtb.SelectionFont.Style;
                     if (style == "bold")
                     {
-                        if (subRtb.SelectionFont.Bold)
+                        if (rtb.SelectionFont.Bold)
                         {
                             fs &= ~FontStyle.Bold;
                             butBold.Checked = false;
@@ -2626,7 +2625,7 @@ namespace TextEditor
                     }
                     else if (style == "italic")
                     {
-                        if (subRtb.SelectionFont.Italic)
+                        if (rtb.SelectionFont.Italic)
                         {
                             fs &= ~FontStyle.Italic;
                             butItalic.Checked = false;
@@ -2641,7 +2640,7 @@ namespace TextEditor
                     }
                     else if (style == "underline")
                     {
-                        if (subRtb.SelectionFont.Underline)
+                        if (rtb.SelectionFont.Underline)
                         {
                             fs &= ~FontStyle.Underline;
                             butUnderline.Checked = false;
@@ -2656,7 +2655,7 @@ namespace TextEditor
                     }
                     else if (style == "strikeout")
                     {
-                        if (subRtb.SelectionFont.Strikeout)
+                        if (rtb.SelectionFont.Strikeout)
                         {
                             fs &= ~FontStyle.Strikeout;
                             butStrike.Checked = false;
@@ -2669,7 +2668,7 @@ namespace TextEditor
                             menuStrike.Image = Properties.Resources.CheckIcon;
                         }
                     }
-                    subRtb.SelectionFont = new Font(subRtb.SelectionFont, fs);
+                    rtb.SelectionFont = new Font(rtb.SelectionFont, fs);
                 }
                 // A change of style edits no text, so the tab is marked unsaved here. The reselect
                 // then keeps the same characters highlighted.
