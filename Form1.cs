@@ -79,7 +79,7 @@ namespace TextEditor
         /// <summary>
         /// Character index where the next printed page begins.
         /// </summary>
-        int checkPrint = 0;
+        int nextPageStart = 0;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -2045,7 +2045,7 @@ namespace TextEditor
         /// </summary>
         private void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
-            checkPrint = 0;
+            nextPageStart = 0;
         }
 
         private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
@@ -2053,8 +2053,8 @@ namespace TextEditor
             // Print returns the index of the first character that did not fit on this page. For
             // 5000 characters, if page one ends at 2100, the next page starts at 2100. More pages
             // are requested until the index reaches TextLength.
-            checkPrint = GetRichTextBox().Print(checkPrint, GetRichTextBox().TextLength, e);
-            if (checkPrint < GetRichTextBox().TextLength) {
+            nextPageStart = GetRichTextBox().Print(nextPageStart, GetRichTextBox().TextLength, e);
+            if (nextPageStart < GetRichTextBox().TextLength) {
                 e.HasMorePages = true;
             }
             else {
@@ -2069,7 +2069,7 @@ namespace TextEditor
             ClearPage(GetRichTextBox(), tabControl.SelectedTab);
         }
 
-        private void ClearPage(RichTextBoxPrintCtrl rtbp, TabPage tpp) {
+        private void ClearPage(RichTextBoxPrintCtrl rtb, TabPage tp) {
             if (tabControl.TabCount > 0) {
                 if (tabControl.SelectedTab.Text.EndsWith("*"))
                 {
@@ -2079,17 +2079,17 @@ namespace TextEditor
                     }
                     else if (dr == DialogResult.No)
                     {
-                        rtbp.Clear();
-                        tpp.Text = "New Document";
-                        tpp.ToolTipText = "";
+                        rtb.Clear();
+                        tp.Text = "New Document";
+                        tp.ToolTipText = "";
                     }
 
                 }
                 else
                 {
-                    rtbp.Clear();
-                    tpp.Text = "New Document";
-                    tpp.ToolTipText = "";
+                    rtb.Clear();
+                    tp.Text = "New Document";
+                    tp.ToolTipText = "";
                 }
             }
             else
@@ -2194,7 +2194,7 @@ namespace TextEditor
             }
         }
 
-        private void SaveAs(RichTextBoxPrintCtrl rtbp, TabPage tpp) {
+        private void SaveAs(RichTextBoxPrintCtrl rtb, TabPage tp) {
             // The tab title and path are changed only after the file is written and closed. A
             // failed write leaves them as they were.
             SaveFileDialog sfd = new SaveFileDialog();
@@ -2210,19 +2210,19 @@ namespace TextEditor
                     // the typed name has.
                     if (sfd.FilterIndex == 1)
                     {
-                        sw.Write(rtbp.Rtf);
+                        sw.Write(rtb.Rtf);
                     }
                     else
                     {
-                        sw.Write(rtbp.Text);
+                        sw.Write(rtb.Text);
                     }
                     sw.Close();
                     int indexlast = (sfd.FileName.LastIndexOf("\\") + 1);
-                    tpp.Text = sfd.FileName.Substring(indexlast);
-                    tpp.ToolTipText = sfd.FileName;
-                    if (tpp.Text.EndsWith("*"))
+                    tp.Text = sfd.FileName.Substring(indexlast);
+                    tp.ToolTipText = sfd.FileName;
+                    if (tp.Text.EndsWith("*"))
                     {
-                        tpp.Text = tpp.Text.Substring(0, tpp.Text.Length - 1);
+                        tp.Text = tp.Text.Substring(0, tp.Text.Length - 1);
                     }
                 }
                 catch (Exception ex)

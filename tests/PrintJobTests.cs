@@ -20,7 +20,7 @@ namespace TextEditor.Tests
         {
             PrintDocument document = Ui.Field<PrintDocument>(form, "printDocument");
             List<int> ends = new List<int>();
-            PrintPageEventHandler record = delegate { ends.Add(Ui.Field<int>(form, "checkPrint")); };
+            PrintPageEventHandler record = delegate { ends.Add(Ui.Field<int>(form, "nextPageStart")); };
             PreviewPrintController preview = new PreviewPrintController();
             document.PrintController = preview;
             document.PrintPage += record;
