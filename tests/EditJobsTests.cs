@@ -6,7 +6,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 9 and 18: the Edit commands and the Paste state that follows the clipboard.
+    /// The Edit commands and the Paste state that follows the clipboard.
     /// </summary>
     public class EditJobsTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 1, 4, 5, 6 and 8: start, New, Open, Save and Exit.
+    /// Start, New, Open, Save and Exit.
     /// </summary>
     public class FileJobsTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 15, 16 and 17: alignment, font style and font family from the Format menu and bar.
+    /// Alignment, font style and font family from the Format menu and bar.
     /// </summary>
     public class FormatJobsTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Job 7: the text is laid out page by page and sent to the printer (the CUPS-PDF stand-in).
+    /// The text is laid out page by page and sent to the printer (the CUPS-PDF stand-in).
     /// </summary>
     public class PrintJobTests
     {

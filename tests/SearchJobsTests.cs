@@ -4,7 +4,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 10 and 11: the search and replace bars under the editor, and the rules of their search.
+    /// The search and replace bars under the editor, and the rules of their search.
     /// </summary>
     public class SearchJobsTests
     {

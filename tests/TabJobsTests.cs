@@ -6,7 +6,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 2 and 3: the Tabs menu, the tool bar's tab buttons and the tab context menu.
+    /// The Tabs menu, the tool bar's tab buttons and the tab context menu.
     /// </summary>
     public class TabJobsTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace TextEditor.Tests
 {
     /// <summary>
-    /// Jobs 12, 13 and 14: zoom, full screen and the bars of the View menu.
+    /// Zoom, full screen and the bars of the View menu.
     /// </summary>
     public class ViewJobsTests
     {
